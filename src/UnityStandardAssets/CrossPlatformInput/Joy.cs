@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace UnityStandardAssets.CrossPlatformInput
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class Joy : MonoBehaviour
+    {
+	}
+}
