@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh install with an empty engine.</summary>
+public abstract class Play
+{
+	protected Play()
+	{
+		Engine.Reset();
+		LoadScreenManager.SceneToLoad = -1;
+		GameController.ISGetReward = false;
+		GameController.CurrentLevel = 0;
+	}
+
+	/// <summary>Runs frames of 0.02 s covering the given game time.</summary>
+	protected static void Seconds(float seconds)
+	{
+		for (int i = 0; i < Math.Round(seconds / 0.02f); i++) Engine.Frame(0.02f);
+	}
+
+	protected static void Frame() => Engine.Frame(0.02f);
+}
