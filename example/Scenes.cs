@@ -19,6 +19,8 @@ public static class Scenes
 	{
 		var go = new GameObject(name) { tag = tag };
 		go.transform.SetParent(parent);
+		go.transform.localPosition = Vector3.zero;
+		go.transform.localRotation = Quaternion.identity;
 		return go;
 	}
 
@@ -100,7 +102,7 @@ public static class Scenes
 		var collider = prefab.AddComponent<Collider>();
 		collider.isTrigger = true;
 		collider.radius = 0.2f;
-		prefab.AddComponent<T>();
+		Engine.Set(prefab.AddComponent<T>(), "impactEffect", Prefab("Impact", 1));
 		return prefab;
 	}
 
@@ -137,7 +139,7 @@ public static class Scenes
 		player.BuRn = new AudioClip();
 		ship.SetActive(true);
 		cam.transform.SetParent(ship.transform);
-		cam.transform.localPosition = new Vector3(-4, 0.5f, 0);
+		cam.transform.localPosition = new Vector3(-4, 1.5f, 0);
 		cam.transform.localRotation = Quaternion.Euler(0, 90, 0);
 		return player;
 	}

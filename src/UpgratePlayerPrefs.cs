@@ -23,7 +23,7 @@ public class UpgratePlayerPrefs : MonoBehaviour {
 		player = FindObjectOfType(typeof(Player3D)) as Player3D;
         turret = FindObjectOfType(typeof(Turret)) as Turret;
 
-        Laser = PlayerPrefs.GetInt ("laserdamage");
+        Laser = PlayerPrefs.GetInt ("lazerdamage");
 		Machinegun = PlayerPrefs.GetInt ("machinegundamage");
 		Supermachinegun = PlayerPrefs.GetInt ("supermachinegundamage");
 		Currentweapon = PlayerPrefs.GetInt ("currentweapon");

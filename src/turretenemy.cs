@@ -56,11 +56,11 @@ public class TurretEnemy : MonoBehaviour {
             GameObject Bullet134 = Instantiate(this.bullet, ShootSpawnTurret2.position, ShootSpawnTurret2.transform.rotation * rZ * rY);
 
 			// Speed adds to a base of 15. Each bullet's Damage is set from this turret.
-			Bullet13.GetComponent<bullet>().speed = 15 + Speed;
-			Bullet134.GetComponent<bullet>().speed = 15 + Speed;
+			Bullet13.GetComponent<BulletEnemy>().speed = 15 + Speed;
+			Bullet134.GetComponent<BulletEnemy>().speed = 15 + Speed;
 
-			Bullet13.GetComponent<bullet>().Damage = Damage;
-			Bullet134.GetComponent<bullet>().Damage = Damage;
+			Bullet13.GetComponent<BulletEnemy>().Damage = Damage;
+			Bullet134.GetComponent<BulletEnemy>().Damage = Damage;
 			Destroy(Bullet134,2);
 			Destroy(Bullet13,2);
 			TimerBetweenShoot = m_TimerBetweenShoot;

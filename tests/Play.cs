@@ -22,4 +22,14 @@ public abstract class Play
 	}
 
 	protected static void Frame() => Engine.Frame(0.02f);
+
+	/// <summary>The settings object, then the mission's camera, UI and player ship at the origin.</summary>
+	protected static Player3D Ship()
+	{
+		Scenes.Settings();
+		return Scenes.Flight();
+	}
+
+	/// <summary>How many live objects have this name.</summary>
+	protected static int Count(string name) => Array.FindAll(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == name).Length;
 }

@@ -72,8 +72,8 @@ namespace UnityEngine
 		public GameObject(string name)
 		{
 			this.name = name;
-			transform = new Transform { go = this };
-			components.Add(transform);
+			transform = new Transform();
+			Attach(transform);
 			Engine.objects.Add(this);
 		}
 
