@@ -65,7 +65,7 @@ namespace UnityEngine
 		internal bool assetRoot;
 		internal bool kept;
 
-		public string tag = "Untagged";
+		public string tag { get; set; } = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
 
@@ -98,8 +98,8 @@ namespace UnityEngine
 				if (before[i] == all[i].gameObject.activeInHierarchy) continue;
 				foreach (var c in all[i].gameObject.components.ToList())
 				{
-					if (value) Engine.Wake(c);
-					else if (c is MonoBehaviour mb && mb.awoken && mb.enabled) Engine.Send(mb, "OnDisable");
+					if (!(c is MonoBehaviour mb) || !mb.awoken) Engine.Wake(c);
+					else if (mb.enabled) Engine.Send(mb, value ? "OnEnable" : "OnDisable");
 				}
 			}
 		}
