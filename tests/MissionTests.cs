@@ -52,6 +52,8 @@ public class MissionTests : Play
 		Engine.SetAxis("Vertical", 0.3f);
 		Frame();
 		Assert.False(tutorial.ShootTraining.activeSelf || tutorial.UltraSpeedTraining.activeSelf || tutorial.GPTraining.activeSelf);
+		player.TakeDamage(100);
+		Fails();
 		UnityEngine.Object.FindObjectOfType<Enemy3D>().TakeDamage(100);
 		Frame();
 		WinsFiveSecondsLater();
@@ -107,13 +109,15 @@ public class MissionTests : Play
 	[Theory]
 	[InlineData(typeof(LevelController8))]
 	[InlineData(typeof(LevelControllerPogonya))]
-	public void HuntFailsWhenTheChaseEndsAndWinsAfterTheKill(Type type)
+	public void HuntFailsWhenTheChaseEndsOrAtDeathAndWinsAfterTheKill(Type type)
 	{
-		Ship();
+		var player = Ship();
 		var hunted = EnemyTests.Chase("EnemyPogonya", new Vector3(0, 0, 1000));
 		Rules(type);
 		Frame();
 		UnityEngine.Object.FindObjectOfType<Pogonya>().check = true;
+		Fails();
+		player.TakeDamage(100);
 		Fails();
 		hunted.TakeDamage(100);
 		Frame();
@@ -121,11 +125,14 @@ public class MissionTests : Play
 	}
 
 	[Fact]
-	public void HoldWinsAfterItsTimeInASaveSpot()
+	public void HoldFailsAtDeathAndWinsAfterItsTimeInASaveSpot()
 	{
 		var player = Ship();
 		Scenes.Enemy(new Vector3(0, 0, -300));
 		Rules(typeof(LevelController10));
+		Frame();
+		player.TakeDamage(100);
+		Fails();
 		Pickup("saveSpots", Vector3.zero).GetComponent<Collider>().radius = 3;
 		Frame();
 		Assert.True(player.saveSpots);
@@ -158,6 +165,10 @@ public class MissionTests : Play
 		Seconds(1);
 		Assert.True(pogonya.medvedko && fighter.enabled && !chaser.enabled);
 		Assert.Equal(0, pogonya.StartingSpeed);
+		pogonya.check = true;
+		Fails();
+		player.m_Health = 0;
+		Fails();
 		Seconds(75);
 		Assert.True(!pogonya.medvedko && !fighter.enabled && chaser.enabled);
 		Assert.Equal(10, pogonya.StartingSpeed);
@@ -204,15 +215,17 @@ public class MissionTests : Play
 	}
 
 	[Fact]
-	public void RescueFailsWhenTimeRunsOutAndContinueGivesTimeBack()
+	public void RescueFailsWhenTimeRunsOutOrAtDeathAndContinueGivesTimeBack()
 	{
-		Ship();
+		var player = Ship();
 		var rescue = Collection<SaveLevelController>(1);
 		Pickup("Astronaut", new Vector3(0, 50, 0));
 		Seconds(1.2f);
 		Assert.True(Ui.FailCanvas.activeSelf);
 		Ui.ContinueFail();
 		Assert.Equal((false, 1f, 30f), (Ui.FailCanvas.activeSelf, Time.timeScale, rescue.Timer));
+		player.TakeDamage(100);
+		Fails();
 	}
 
 	[Fact]
@@ -228,6 +241,8 @@ public class MissionTests : Play
 		Frame();
 		Assert.True(box == null);
 		Assert.Equal((1, 1, 25), (gold.countSavedAstronauts, gold.CurCountAstronauts, PlayerPrefs.GetInt("TotalMoney")));
+		player.TakeDamage(100);
+		Fails();
 		Assert.False(Ui.WinCanvas.activeSelf);
 		Seconds(3);
 		Assert.True(Ui.WinCanvas.activeSelf);
