@@ -157,7 +157,7 @@ public class EnemyTests : Play
 	[Fact]
 	public void TurretsLockTheFirstTargetFirePairsAndEnemyBulletsHurtTheFriend()
 	{
-		var turret = FlightTests.Turret("Turret", 15);
+		var turret = FlightTests.Turret<Turret, bullet>(15);
 		var first = Target("enemy", new Vector3(10, 0, 0));
 		Seconds(0.5f);
 		Assert.True(turret.Shooting);
@@ -169,20 +169,12 @@ public class EnemyTests : Play
 		Frame();
 		Assert.False(turret.Shooting);
 
-		var enemyTurret = Scenes.Hidden("EnemyTurret");
-		enemyTurret.transform.position = new Vector3(100, 0, 0);
-		enemyTurret.AddComponent<Collider>().isTrigger = true;
-		enemyTurret.GetComponent<Collider>().radius = 15;
-		var t = enemyTurret.AddComponent<TurretEnemy>();
-		var guns = Scenes.Make("Guns", enemyTurret.transform);
-		Engine.Set(t, "turret_base", Scenes.Make("Base", enemyTurret.transform));
-		Engine.Set(t, "turret_guns", guns);
-		t.ShootSpawnTurret1 = t.ShootSpawnTurret2 = guns.transform;
-		t.bullet = Scenes.BulletPrefab<BulletEnemy>();
+		var t = FlightTests.Turret<TurretEnemy, BulletEnemy>(15);
+		t.transform.position = new Vector3(100, 0, 0);
 		t.Damage = 5;
-		enemyTurret.SetActive(true);
 		var friend = Target("Friend", new Vector3(110, 0, 0)).GetComponent<Enemy3D>();
 		Seconds(2);
+		Assert.Equal(15f, Object.FindObjectOfType<BulletEnemy>().speed);
 		Assert.True(friend.m_Health < 100 && friend.m_Health % 5 == 0);
 		Body("Player", new Vector3(100, 0, 5));
 		Frame();

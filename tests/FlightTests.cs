@@ -5,18 +5,19 @@ using Xunit;
 
 public class FlightTests : Play
 {
-	public static Turret Turret(string name, float range)
+	/// <summary>A turret (Turret or TurretEnemy) with a trigger of the given range, firing bullets of TBullet.</summary>
+	public static T Turret<T, TBullet>(float range) where T : MonoBehaviour where TBullet : Component
 	{
-		var turret = Scenes.Hidden(name);
+		var turret = Scenes.Hidden(typeof(T).Name);
 		turret.AddComponent<Collider>().isTrigger = true;
 		turret.GetComponent<Collider>().radius = range;
-		var t = turret.AddComponent<Turret>();
+		var t = turret.AddComponent<T>();
 		var guns = Scenes.Make("Guns", turret.transform);
 		Engine.Set(t, "turret_base", Scenes.Make("Base", turret.transform));
 		Engine.Set(t, "turret_guns", guns);
-		t.ShootSpawnTurret1 = Scenes.Make("Spawn1", guns.transform).transform;
-		t.ShootSpawnTurret2 = Scenes.Make("Spawn2", guns.transform).transform;
-		t.bullet = Scenes.BulletPrefab<bullet>();
+		Engine.Set(t, "ShootSpawnTurret1", Scenes.Make("Spawn1", guns.transform).transform);
+		Engine.Set(t, "ShootSpawnTurret2", Scenes.Make("Spawn2", guns.transform).transform);
+		Engine.Set(t, "bullet", Scenes.BulletPrefab<TBullet>());
 		turret.SetActive(true);
 		return t;
 	}
@@ -27,7 +28,7 @@ public class FlightTests : Play
 		var keys = new[] { ("engine", 2), ("speed", 1), ("armor", 2), ("armorreg", 3), ("turretattack", 2), ("turretspeed", 1), ("lazerdamage", 2), ("currentskin", 1) };
 		foreach (var (key, level) in keys) PlayerPrefs.SetInt(key, level);
 		var player = Ship();
-		var turret = Turret("Turret", 1);
+		var turret = Turret<Turret, bullet>(1);
 		var prefs = Scenes.Hidden("Upgrades").AddComponent<UpgratePlayerPrefs>();
 		var skins = new[] { new Texture2D(1, 1), new Texture2D(1, 1) };
 		Engine.Set(prefs, "skins", skins);

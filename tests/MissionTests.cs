@@ -184,7 +184,7 @@ public class MissionTests : Play
 
 	private static T Collection<T>(float timer) where T : MonoBehaviour
 	{
-		FlightTests.Turret("Turret", 1);
+		FlightTests.Turret<Turret, bullet>(1);
 		var rules = Scenes.Make("Rules");
 		rules.AddComponent<AudioSource>();
 		var collection = rules.AddComponent<T>();
