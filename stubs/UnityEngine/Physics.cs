@@ -91,7 +91,7 @@ namespace UnityEngine
 		}
 
 		internal static IEnumerable<Collider> LiveColliders() =>
-			Engine.components.OfType<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy && !c.gameObject.IsAsset).ToList();
+			Engine.components.OfType<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy && !c.gameObject.IsAsset);
 
 		internal static void Reset() => touching.Clear();
 
