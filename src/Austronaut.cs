@@ -20,6 +20,7 @@ public class Austronaut : MonoBehaviour {
 		// All three axes get the same random value, so the spin turns about the diagonal axis at
 		// -20 to 19 degrees per second, because the integer Range excludes its upper bound.
 		rotation.x = rotation.z = rotation.y = Random.Range(-20,20);
+		enabled = true;
 	}
 	
 	// Update is called once per frame
@@ -29,7 +30,7 @@ public class Austronaut : MonoBehaviour {
 
 	void FixedUpdate () {
 
-		// Rotation runs only while enabled is true. Start never sets it.
+		// Rotation runs only while enabled is true, which Start sets once the spin is prepared.
 		if (enabled) 
 			transform.Rotate (rotation * Time.fixedDeltaTime);
 	}

@@ -28,6 +28,7 @@ public class BulletEnemy : MonoBehaviour
         {
             case "Player":
                 GameObject playerImpact = Instantiate(impactEffect, transform.position, Quaternion.identity);
+                other.gameObject.GetComponent<Player3D>().TakeDamage(Damage);
                 Destroy(playerImpact, 1.0f);
                 Destroy(gameObject);
                 break;

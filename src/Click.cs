@@ -15,10 +15,13 @@ public class Click : MonoBehaviour
 	
 	void Update()
 	{
-		// Once Timer drops below zero, Boom runs on each following frame.
+		// Once Timer drops below zero, Boom runs once and the component stops.
 		Timer -= Time.deltaTime;
 		if (Timer < 0)
+		{
 			Boom ();
+			enabled = false;
+		}
 	}
 
 	void Boom()

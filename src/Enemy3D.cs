@@ -51,9 +51,9 @@ public class Enemy3D : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-        // Once the player's Trigger9 is set, the ship is pushed back onto the player every frame,
-        // so ToFriend can no longer stay false.
-        if (player.Trigger9)
+        // Once the player's Trigger9 is set, or the Friend is destroyed, the ship is pushed back
+        // onto the player every frame, so ToFriend can no longer stay false.
+        if (player.Trigger9 || Friend == null)
             ToFriend = true;
 		if (ToFriend) 
 		{
@@ -79,7 +79,8 @@ public class Enemy3D : MonoBehaviour
 
 	void FixedUpdate () 
 	{
-		
+		if (Friend == null)
+			ToFriend = true;
 		if (ToFriend) 
 		{
 			m_distance = Vector3.Distance (transform.position, player.transform.position);
@@ -237,7 +238,7 @@ public class Enemy3D : MonoBehaviour
 	public void TakeDamage (int _damage)
 	{
 		m_Health -= _damage;
-		if (m_Health <= 0)
+		if (m_Health <= 0 && !DestroyEnemy)
 		{
             Destroy(this.transform.GetChild(0).transform.GetChild(3).GetComponent<indicator>().ind);
 			DestroyEnemy = true;
@@ -247,8 +248,8 @@ public class Enemy3D : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds this ship's Money to the saved TotalMoney before the object is destroyed. Each call
-	/// pays once more.
+	/// Adds this ship's Money to the saved TotalMoney before the object is destroyed. TakeDamage
+	/// calls it once, on the hit that first brings health to zero.
 	/// </summary>
 	void Die ()
 	 {

@@ -71,6 +71,6 @@ public class GameController : MonoBehaviour {
 			Destroy(gameObject);
 			}
 		DontDestroyOnLoad(gameObject);
-		levels = FindObjectsOfType<Level>();
+		gameController.levels = FindObjectsOfType<Level>();
 	}
 }

@@ -128,7 +128,7 @@ public class LegacyRadarArrows : MonoBehaviour
 						float y = cam.pixelHeight - r.y * cam.pixelHeight;
 					
 						//If the target is off-screen, draw an arrow that rotates as it travels around the edge
-						if(r != q && (r.z < 0 || y < 0 || y > cam.pixelHeight || x < 0 || x > cam.pixelWidth))
+						if((projectFromHoverPoint || r != q) && (r.z < 0 || y < 0 || y > cam.pixelHeight || x < 0 || x > cam.pixelWidth))
 						{
 							float tAngle = CalculateAngle(cam.pixelWidth/2, cam.pixelHeight/2, x, y);
 							Vector2 scrPoint = ProjectToEdge(x, y);

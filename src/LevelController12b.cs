@@ -26,12 +26,12 @@ public class LevelController12b : MonoBehaviour
 	public bool Die;
 	public GameObject enemy;
 	public Transform spawn;
+	private bool reinforced;
 
     private void Start()
     {
-		// Copies the private default of 75 over the Inspector value, so the Inspector setting of
-		// TimerMedvedko is ignored.
-		TimerMedvedko = m_TimerMedvedko;
+		// The countdown starts from the Inspector value of TimerMedvedko.
+		m_TimerMedvedko = TimerMedvedko;
 		Player = FindObjectOfType<Player3D>();
 		Uicontroller = FindObjectOfType<UiController>();
 		Enemypogonya = FindObjectOfType<EnemyPogonya>();
@@ -75,10 +75,10 @@ public class LevelController12b : MonoBehaviour
 				pogonya.StartingSpeed = 10;
 			}
 		}
-		// Runs every frame while exactly one enemy remains, spawning 3 more each time, so the
-		// count rises past 1 after the first frame.
-		if(Medvedko && MaxCountEnemy == 1)
+		// The first time exactly one enemy remains, 3 more are spawned, once.
+		if(Medvedko && MaxCountEnemy == 1 && !reinforced)
 		{
+			reinforced = true;
 			for ( int i = 0; i < 3; i++){
 				GameObject newEnemy = Instantiate(enemy, spawn.position, Medvedko.transform.rotation);}
 			}

@@ -20,16 +20,16 @@ public class LevelController20 : MonoBehaviour
     public bool Die;
     public GameObject enemy;
     public Transform spawn;
+    private bool reinforced;
     public float TimerMedvedko = 75f;
     /// <summary>
-    /// Working countdown; the public TimerMedvedko is overwritten from this in Start and then
-    /// serves only as the reset value.
+    /// Working countdown; Start and each reset fill it from the public TimerMedvedko.
     /// </summary>
     float m_TimerMedvedko = 75f;
     public float TimerWin = 5f;
     void Start()
     {
-        TimerMedvedko = m_TimerMedvedko;
+        m_TimerMedvedko = TimerMedvedko;
         Player = FindObjectOfType<Player3D>();
         Uicontroller = FindObjectOfType<UiController>();
         Enemypogonya = FindObjectOfType<EnemyPogonya>();
@@ -89,10 +89,11 @@ public class LevelController20 : MonoBehaviour
             }
         }
 
-        // Runs on every frame while exactly one "enemy" remains, spawning 10 copies each frame at
-        // the spawn point.
-        if (Medvedko && MaxCountEnemy == 1)
+        // The first time exactly one "enemy" remains, 10 copies are spawned at the spawn point,
+        // once.
+        if (Medvedko && MaxCountEnemy == 1 && !reinforced)
         {
+            reinforced = true;
             for (int i = 0; i < 10; i++)
             {
                 GameObject m_enemy = Instantiate(enemy, this.spawn.position, Medvedko.transform.rotation);

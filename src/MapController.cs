@@ -46,8 +46,8 @@ public class MapController : MonoBehaviour
             if (levels[i].ID == PlayerPrefs.GetInt("CurrentLevelID"))
             {
                 levels[i].isCurrent = true;
-                // Every frame, the current level's details overwrite the table and reset the
-                // selection, so a choice made with SelectMission lasts only until the next Update.
+                // When the map opens, the current level's details fill the table and it starts
+                // selected; SelectMission may then choose another.
                 SetMissionTable(levels[i].ID, levels[i].Name, levels[i].Description, levels[i].Reward);
                 SelectLevelID = levels[i].ID;
                 levels[i].isSelected = true;
@@ -80,6 +80,7 @@ public class MapController : MonoBehaviour
         {
             MissionMapTitle.text = "Mission Map";
         }
+        SetCurrentLevel();
     }
 
     public int GetReward()
@@ -96,7 +97,6 @@ public class MapController : MonoBehaviour
     }
     private void Update()
     {
-        SetCurrentLevel();
         // Reward is paid once per flag, then the flag is cleared.
         if (GameController.ISGetReward)
         {

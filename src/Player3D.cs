@@ -227,6 +227,11 @@ public class Player3D : MonoBehaviour
 		}
 
 		// стрельба
+		// Key-down lasts one rendered frame, so it is read here and not in the physics step.
+		if (Input.GetKeyDown(KeyCode.E))
+		{
+			Shoot();
+		}
 		if (shooting)
 		{
 			// Each weapon branch resets the delay: 0.5 s for the laser, 0.2 s for the guns. If
@@ -361,11 +366,6 @@ public class Player3D : MonoBehaviour
 				ShootSpawn2.LookAt(hit.point);
 				ShootSpawn.LookAt(hit.point);
 			}
-		}
-
-		if (Input.GetKeyDown(KeyCode.E))
-		{
-			Shoot();
 		}
 
 		// While burning, speed rises by 2*Engine per second. Above MaxSpeed it falls by 13 per

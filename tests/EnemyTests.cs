@@ -67,6 +67,9 @@ public class EnemyTests : Play
 		enemy.transform.rotation = Quaternion.identity;
 		Seconds(3);
 		Assert.True(friend.m_Health < 100);
+		Object.Destroy(friend.gameObject);
+		Seconds(0.1f);
+		Assert.True(enemy.ToFriend);
 	}
 
 	[Fact]
@@ -139,6 +142,9 @@ public class EnemyTests : Play
 		var edge = Assert.Single(Engine.Drawn);
 		Assert.Equal(1920 - 30, edge.rect.x);
 		Assert.NotEqual(90f, edge.rotation);
+		radar.projectFromHoverPoint = true;
+		Frame();
+		Assert.Equal(1920 - 30, Assert.Single(Engine.Drawn).rect.x);
 	}
 
 	[Fact]
@@ -155,7 +161,7 @@ public class EnemyTests : Play
 	}
 
 	[Fact]
-	public void TurretsLockTheFirstTargetFirePairsAndEnemyBulletsHurtTheFriend()
+	public void TurretsLockTheFirstTargetFirePairsAndEnemyBulletsHurtTheFriendAndThePlayer()
 	{
 		var turret = FlightTests.Turret<Turret, bullet>(15);
 		var first = Target("enemy", new Vector3(10, 0, 0));
@@ -176,9 +182,13 @@ public class EnemyTests : Play
 		Seconds(2);
 		Assert.Equal(15f, Object.FindObjectOfType<BulletEnemy>().speed);
 		Assert.True(friend.m_Health < 100 && friend.m_Health % 5 == 0);
-		Body("Player", new Vector3(100, 0, 5));
+		var player = Ship();
+		player.transform.position = new Vector3(100, 0, 5);
 		Frame();
 		Assert.Same(friend.gameObject, t.turrettarget);
+		Object.Destroy(friend.gameObject);
+		Seconds(1);
+		Assert.True(player.m_Health < player.MaxHealth && player.m_Health % 5 == 0);
 	}
 
 	private static GameObject Body(string tag, Vector3 position)

@@ -141,7 +141,10 @@ public class FlightTests : Play
 		enemy.m_Health = 100;
 		Frame();
 		Assert.True(player.ShootSpawn.forward.y > 0.01f);
-		player.Shoot();
+		Engine.SetKey(KeyCode.E, true);
+		Engine.Frame(0.005f);
+		Engine.SetKey(KeyCode.E, false);
+		Assert.True(player.shooting);
 		Seconds(0.25f);
 		Assert.Equal(80, enemy.m_Health);
 		Assert.Equal((1, 1), (Count("Impact(Clone)"), Count("Muzzle(Clone)")));

@@ -36,6 +36,9 @@ public class MapTests : Play
 
 		Node(3).SelectMission();
 		Assert.Equal((3, "Миссия 3", "Награда: 300"), (map.SelectLevelID, map.MissionID.text, map.MissionReward.text));
+		Node(1).SelectMission();
+		Frame();
+		Assert.Equal((1, "Миссия 1"), (map.SelectLevelID, map.MissionID.text));
 	}
 
 	[Fact]

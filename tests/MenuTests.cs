@@ -55,7 +55,7 @@ public class MenuTests : Play
 	public void OneSettingsObjectSurvivesSceneLoads()
 	{
 		Engine.AddScene(0, "MainMenu", () => Scenes.Settings());
-		Engine.AddScene(1, "Mission1", () => Scenes.Settings());
+		Engine.AddScene(1, "Mission1", () => { Scenes.Mission(null, 1, "Training", "Обучение", 100); Scenes.Settings(); });
 		SceneManager.LoadScene(0);
 		Frame();
 		var first = GameController.gameController;
@@ -65,6 +65,7 @@ public class MenuTests : Play
 		Assert.Equal("Mission1", SceneManager.GetActiveScene().name);
 		Assert.True(first != null && GameController.gameController == first);
 		Assert.Single(Object.FindObjectsOfType<GameController>());
+		Assert.Equal(Object.FindObjectsOfType<Level>(), first.levels);
 	}
 
 	[Fact]
@@ -150,6 +151,6 @@ public class MenuTests : Play
 		Seconds(0.9f);
 		Assert.Empty(audio.Played);
 		Seconds(0.2f);
-		Assert.Contains(click.click, audio.Played);
+		Assert.Same(click.click, Assert.Single(audio.Played));
 	}
 }

@@ -177,7 +177,12 @@ public class MissionTests : Play
 		Frame();
 		Frame();
 		Assert.Equal(1 + reinforcements, GameObject.FindGameObjectsWithTag("enemy").Length);
-		foreach (var enemy in GameObject.FindGameObjectsWithTag("enemy")) UnityEngine.Object.Destroy(enemy);
+		var left = GameObject.FindGameObjectsWithTag("enemy");
+		foreach (var enemy in left[1..]) UnityEngine.Object.Destroy(enemy);
+		Frame();
+		Frame();
+		Assert.Single(GameObject.FindGameObjectsWithTag("enemy"));
+		UnityEngine.Object.Destroy(left[0]);
 		Frame();
 		WinsFiveSecondsLater();
 	}
