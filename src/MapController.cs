@@ -47,7 +47,7 @@ public class MapController : MonoBehaviour
             {
                 levels[i].isCurrent = true;
                 // When the map opens, the current level's details fill the table and it starts
-                // selected; SelectMission may then choose another.
+                // selected; SelectMission may then choose another, and Update keeps the table on it.
                 SetMissionTable(levels[i].ID, levels[i].Name, levels[i].Description, levels[i].Reward);
                 SelectLevelID = levels[i].ID;
                 levels[i].isSelected = true;
@@ -97,6 +97,7 @@ public class MapController : MonoBehaviour
     }
     private void Update()
     {
+        SetLevel();
         // Reward is paid once per flag, then the flag is cleared.
         if (GameController.ISGetReward)
         {
