@@ -27,7 +27,7 @@ public class CameraRotation : MonoBehaviour
 	{
 	
 
-		currentX += UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis ("Horizontal");;
+		currentX += UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis ("Horizontal");
 		currentY -= UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis ("Vertical");
 	}
 	

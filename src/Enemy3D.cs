@@ -61,9 +61,9 @@ public class Enemy3D : MonoBehaviour
 			// value. At exactly 60 the ship gets no forward push, and below 19 neither band
 			// applies.
 			if (m_distance > 60 && m_distance < 15000)
-				transform.position += transform.forward * Time.deltaTime * (player.GetComponent<Player3D>().m_Speed * 0.5F + speed);
+				transform.position += transform.forward * Time.deltaTime * (player.m_Speed * 0.5F + speed);
 			    else if (m_distance < 60 && m_distance > 19)
-				transform.position += transform.forward * Time.deltaTime * (player.GetComponent<Player3D>().m_Speed * 0.7F + speed);
+				transform.position += transform.forward * Time.deltaTime * (player.m_Speed * 0.7F + speed);
 		}
 		else 
 		{
@@ -196,19 +196,17 @@ public class Enemy3D : MonoBehaviour
 			Quaternion rZ = Quaternion.AngleAxis (Random.Range (-angle, angle), ShootSpawn.forward);
 			Quaternion rY = Quaternion.AngleAxis (Random.Range (-angle, angle), ShootSpawn.up);
 			
-			Vector3 bulletOrigin = transform.TransformDirection (ShootSpawn.localPosition);
-			
 			if (Physics.Raycast (ShootSpawn.position, rZ * rY * transform.TransformDirection (Vector3.forward), out hit, 100.0F)) {
 				// An impact effect spawns on any surface the ray hits. Only a hit on the tagged
 				// target applies damage.
-				GameObject impact = Instantiate (impactEffect, hit.point, hit.transform.rotation * rZ * rY) as GameObject;
+				GameObject impact = Instantiate (impactEffect, hit.point, hit.transform.rotation * rZ * rY);
 				if (hit.collider.tag == "Player") 
 				{
 					hit.collider.GetComponent<Player3D> ().TakeDamage (StartingDamage);
 				}
 				Destroy (impact, 1);
 			}
-			GameObject muzzle = Instantiate (muzzleEffect, ShootSpawn.position, ShootSpawn.rotation) as GameObject;
+			GameObject muzzle = Instantiate (muzzleEffect, ShootSpawn.position, ShootSpawn.rotation);
 			Destroy (muzzle, 1);
 		} else 
 		{
@@ -216,17 +214,15 @@ public class Enemy3D : MonoBehaviour
 			Quaternion rZ = Quaternion.AngleAxis (Random.Range (-angle, angle), ShootSpawn.forward);
 			Quaternion rY = Quaternion.AngleAxis (Random.Range (-angle, angle), ShootSpawn.up);
 			
-			Vector3 bulletOrigin = transform.TransformDirection (ShootSpawn.localPosition);
-			
 			if (Physics.Raycast (ShootSpawn.position, rZ * rY * transform.TransformDirection (Vector3.forward), out hit, 100.0F)) {
-				GameObject impact = Instantiate (impactEffect, hit.point, hit.transform.rotation * rZ * rY) as GameObject;
+				GameObject impact = Instantiate (impactEffect, hit.point, hit.transform.rotation * rZ * rY);
 				if (hit.collider.tag == "Friend") 
 				{
 					hit.collider.GetComponent<EnemyPogonya> ().TakeDamage (StartingDamage);
 				}
 				Destroy (impact, 1);
 			}
-			GameObject muzzle = Instantiate (muzzleEffect, ShootSpawn.position, ShootSpawn.rotation) as GameObject;
+			GameObject muzzle = Instantiate (muzzleEffect, ShootSpawn.position, ShootSpawn.rotation);
 			Destroy (muzzle, 1);
 		}
 	}
@@ -242,8 +238,7 @@ public class Enemy3D : MonoBehaviour
 		{
             Destroy(this.transform.GetChild(0).transform.GetChild(3).GetComponent<indicator>().ind);
 			DestroyEnemy = true;
-			if (DestroyEnemy == true)
-				Die();
+			Die();
 		}
 	}
 
@@ -267,7 +262,7 @@ public class Enemy3D : MonoBehaviour
          {
                 player.TimerCam = 2;
                  player.Hand = true;
-                 GameObject explosio = Instantiate (explosion1, transform.position, Quaternion.identity) as GameObject;
+                 GameObject explosio = Instantiate (explosion1, transform.position, Quaternion.identity);
                  Destroy (explosio, 3.0F);
                  TakeDamage(15);
                 other.gameObject.GetComponent<Player3D>().TakeDamage(15);

@@ -80,7 +80,7 @@ public class LevelController12b : MonoBehaviour
 		{
 			reinforced = true;
 			for ( int i = 0; i < 3; i++){
-				GameObject newEnemy = Instantiate(enemy, spawn.position, Medvedko.transform.rotation);}
+				Instantiate(enemy, spawn.position, Medvedko.transform.rotation);}
 			}
 	}
 	

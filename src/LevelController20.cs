@@ -96,7 +96,7 @@ public class LevelController20 : MonoBehaviour
             reinforced = true;
             for (int i = 0; i < 10; i++)
             {
-                GameObject m_enemy = Instantiate(enemy, this.spawn.position, Medvedko.transform.rotation);
+                Instantiate(enemy, this.spawn.position, Medvedko.transform.rotation);
             }
         }
 

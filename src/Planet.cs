@@ -10,7 +10,7 @@ public class Planet : MonoBehaviour {
 		// Every body in the trigger except those tagged "Satellite" is pulled toward the centre
 		// with a constant force, whatever the distance, so orbiting satellites keep their own
 		// path.
-		if (other.GetComponent<Collider>().tag != "Satellite") {
+		if (other.tag != "Satellite") {
 			Vector3 offset = transform.position - other.transform.position;
 			other.GetComponent<Rigidbody>().AddForce(offset.normalized * Gravity);
 		}

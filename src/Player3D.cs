@@ -89,7 +89,6 @@ public class Player3D : MonoBehaviour
 	void Awake()
 	{
 		UIController = FindObjectOfType<UiController>();
-		Camera cam = GetComponent<Camera>();
 		rb = GetComponent<Rigidbody>();
 		shipModel = transform.GetChild(1);
 		uiController = GameObject.FindGameObjectWithTag("UICONTROL");
@@ -252,13 +251,12 @@ public class Player3D : MonoBehaviour
 					float degAngle = radAngle * Mathf.Rad2Deg;
 					Quaternion rotateY = Quaternion.AngleAxis(Random.Range(-degAngle, degAngle), ShootSpawn.forward);
 					Quaternion rotateX = Quaternion.AngleAxis(Random.Range(-degAngle, degAngle), ShootSpawn.up);
-					Vector3 offset = transform.TransformDirection(ShootSpawn.localPosition);
 					// The laser hits instantly within 100 units, and the muzzle flash appears even
 					// on a miss.
 					if (Physics.Raycast(ShootSpawn.position, rotateY * rotateX * ShootSpawn.forward, out hit, 100))
 					{
 
-						_impactEffect1 = (GameObject)Instantiate(impactEffect, hit.point,
+						_impactEffect1 = Instantiate(impactEffect, hit.point,
 							hit.transform.rotation * rotateY * rotateX);
 						if (hit.collider.tag == "enemy")
 						{
@@ -272,7 +270,7 @@ public class Player3D : MonoBehaviour
 						Destroy(_impactEffect1, 1f);
 
 					}
-					_muzzleEffect1 = (GameObject)Instantiate(muzzleEffect, ShootSpawn.position, shipModel.rotation * rotateY * rotateX);
+					_muzzleEffect1 = Instantiate(muzzleEffect, ShootSpawn.position, shipModel.rotation * rotateY * rotateX);
 					_muzzleEffect1.transform.SetParent(ShootSpawn.transform);
 					Destroy(_muzzleEffect1, 1f);
 				}
@@ -282,7 +280,7 @@ public class Player3D : MonoBehaviour
 					float degAngle = radAngle * Mathf.Rad2Deg;
 					Quaternion rotateY1 = Quaternion.AngleAxis(Random.Range(-degAngle, degAngle), ShootSpawn.forward);
 					Quaternion rotateX1 = Quaternion.AngleAxis(Random.Range(-degAngle, degAngle), ShootSpawn.up);
-					GameObject _bullet = (GameObject)Instantiate(bullet, ShootSpawn.position, ShootSpawn.transform.rotation * rotateY1 * rotateX1);
+					GameObject _bullet = Instantiate(bullet, ShootSpawn.position, ShootSpawn.transform.rotation * rotateY1 * rotateX1);
 					// Bullets start at the ship's speed plus 15 and live for 2 s.
 					_bullet.GetComponent<bullet>().speed = 15 + m_Speed;
 					_bullet.GetComponent<bullet>().Damage = Damage;
@@ -298,8 +296,8 @@ public class Player3D : MonoBehaviour
 					Quaternion rotateX1 = Quaternion.AngleAxis(Random.Range(-degAngle, degAngle), ShootSpawn1.up);
 					Quaternion rotateY2 = Quaternion.AngleAxis(Random.Range(-degAngle, degAngle), ShootSpawn2.forward);
 					Quaternion rotateX2 = Quaternion.AngleAxis(Random.Range(-degAngle, degAngle), ShootSpawn2.up);
-					GameObject _bullet1 = (GameObject)Instantiate(bullet, ShootSpawn1.position, ShootSpawn1.transform.rotation * rotateY1 * rotateX1);
-					GameObject _bullet2 = (GameObject)Instantiate(bullet, ShootSpawn2.position, ShootSpawn2.transform.rotation * rotateY2 * rotateX2);
+					GameObject _bullet1 = Instantiate(bullet, ShootSpawn1.position, ShootSpawn1.transform.rotation * rotateY1 * rotateX1);
+					GameObject _bullet2 = Instantiate(bullet, ShootSpawn2.position, ShootSpawn2.transform.rotation * rotateY2 * rotateX2);
 					_bullet1.GetComponent<bullet>().speed = 15 + m_Speed;
 					_bullet2.GetComponent<bullet>().speed = 15 + m_Speed;
 					_bullet1.GetComponent<bullet>().Damage = Damage;

@@ -46,22 +46,22 @@ void Update(){
 		// This runs every frame, so the chosen weapon's flags and damage overwrite other changes;
 		// laser level 2 gives 30 damage.
 		if (Currentweapon == 0) {
-			player.GetComponent<Player3D> ().Laser = true;
-			player.GetComponent<Player3D> ().Damage = 20 + 5 * Laser;
-			player.GetComponent<Player3D> ().machinegun = false;
-			player.GetComponent<Player3D> ().supermachinegun = false;
+			player.Laser = true;
+			player.Damage = 20 + 5 * Laser;
+			player.machinegun = false;
+			player.supermachinegun = false;
 				}
 		if (Currentweapon == 1) {
-			player.GetComponent<Player3D> ().Laser = false;
-			player.GetComponent<Player3D> ().Damage = 10 + 4 * Machinegun;
-			player.GetComponent<Player3D> ().machinegun = true;
-			player.GetComponent<Player3D> ().supermachinegun = false;
+			player.Laser = false;
+			player.Damage = 10 + 4 * Machinegun;
+			player.machinegun = true;
+			player.supermachinegun = false;
 				}
 		if (Currentweapon == 2) {
-			player.GetComponent<Player3D> ().Laser = false;
-			player.GetComponent<Player3D> ().machinegun = false;
-			player.GetComponent<Player3D> ().Damage = 10 + 2 * Supermachinegun;
-			player.GetComponent<Player3D> ().supermachinegun = true;
+			player.Laser = false;
+			player.machinegun = false;
+			player.Damage = 10 + 2 * Supermachinegun;
+			player.supermachinegun = true;
 				}
 		}
 }

@@ -10,9 +10,9 @@ public class atmosphere : MonoBehaviour {
 		// the player.
 		Vector3 offset = transform.position - other.transform.position;
 		other.GetComponent<Rigidbody>().AddForce(offset.normalized * Gravity);
-		if (other.GetComponent<Collider>().tag == "Player")
+		if (other.tag == "Player")
 		{
-			other.GetComponent<Collider>().GetComponent<Player3D>().SetActiveBurnInAtmosphere(true);
+			other.GetComponent<Player3D>().SetActiveBurnInAtmosphere(true);
 		}
 	}
 
@@ -21,9 +21,9 @@ public class atmosphere : MonoBehaviour {
     /// </summary>
     void OnTriggerExit(Collider other)
     {
-		if (other.GetComponent<Collider>().tag == "Player")
+		if (other.tag == "Player")
 		{
-			other.GetComponent<Collider>().GetComponent<Player3D>().SetActiveBurnInAtmosphere(false);
+			other.GetComponent<Player3D>().SetActiveBurnInAtmosphere(false);
 		}
 	}
 }

@@ -28,13 +28,13 @@ public class bullet : MonoBehaviour
 	void OnTriggerEnter(Collider other) {
 		switch(other.gameObject.tag) {
 		case ("EnemyPogonya"):
-			GameObject instantiatedClone = Instantiate (impactEffect, transform.position, Quaternion.identity) as GameObject;
+			GameObject instantiatedClone = Instantiate (impactEffect, transform.position, Quaternion.identity);
 			other.GetComponent<EnemyPogonya>().TakeDamage (Damage);
 			Destroy (instantiatedClone,1);
 			Destroy (this.gameObject);
 			break;
 		case ("enemy"):
-			GameObject instantiatedClone1 = Instantiate (impactEffect, transform.position, Quaternion.identity) as GameObject;
+			GameObject instantiatedClone1 = Instantiate (impactEffect, transform.position, Quaternion.identity);
 			other.GetComponent<Enemy3D>().TakeDamage (Damage);
 			Destroy (instantiatedClone1,1);
 			Destroy (this.gameObject);

@@ -10,7 +10,7 @@ public class indicator : MonoBehaviour {
 
 	void Start () {
 		player = GameObject.FindGameObjectWithTag("Player").transform;
-		ind = (GameObject)Instantiate(Indicator, GameObject.FindGameObjectWithTag("UICONTROL").transform);
+		ind = Instantiate(Indicator, GameObject.FindGameObjectWithTag("UICONTROL").transform);
 		if (GetComponent<Renderer>().isVisible)
 			OnBecameVisible();
 		else
@@ -39,7 +39,7 @@ public class indicator : MonoBehaviour {
 			{
 				ind.transform.position = Camera.main.WorldToScreenPoint(transform.position);
 				// Displays distance times 100, e.g. 25 units shows "2500".
-				ind.transform.GetChild(0).GetComponent<Text>().text = ((int)(x * 100)).ToString();
+				ind.transform.GetChild(0).GetComponent<Text>().text = (x * 100).ToString();
 			}
 		}
 		else OnBecameInvisible();
