@@ -7,7 +7,7 @@ public class Austronaut : MonoBehaviour {
 
 	private Vector3 rotation;
 	private Transform player;
-	private bool enabled;
+	private bool spinning;
 
     public int Money;
 
@@ -20,7 +20,7 @@ public class Austronaut : MonoBehaviour {
 		// All three axes get the same random value, so the spin turns about the diagonal axis at
 		// -20 to 19 degrees per second, because the integer Range excludes its upper bound.
 		rotation.x = rotation.z = rotation.y = Random.Range(-20,20);
-		enabled = true;
+		spinning = true;
 	}
 	
 	// Update is called once per frame
@@ -30,8 +30,8 @@ public class Austronaut : MonoBehaviour {
 
 	void FixedUpdate () {
 
-		// Rotation runs only while enabled is true, which Start sets once the spin is prepared.
-		if (enabled) 
+		// Rotation runs only while spinning is true, which Start sets once the spin is prepared.
+		if (spinning) 
 			transform.Rotate (rotation * Time.fixedDeltaTime);
 	}
 	void OnCollisionEnter ()

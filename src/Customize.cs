@@ -101,14 +101,14 @@ public class Customize : MonoBehaviour {
 	void SetActiveWeapon (int _indexWeapon){
 		// The bar and price follow the stored "currentweapon", not _indexWeapon, so viewing an
 		// unowned weapon keeps showing the owned one's level.
-		string lastW = ButtonsWeapon[PlayerPrefs.GetInt("currentweapon")].name;
+		string currentWeaponName = ButtonsWeapon[PlayerPrefs.GetInt("currentweapon")].name;
 		for(int i=0; i < ButtonsWeapon.Length;i++){
 			if(i==_indexWeapon){
 				ButtonsWeapon[i].gameObject.transform.GetChild(1).gameObject.SetActive(true);
 				ButtonsWeapon[i].gameObject.transform.GetChild(0).gameObject.SetActive(false);
 				// Each damage level fills 0.325 of the bar: level 2 gives 0.65; level 3 would give
 				// 0.975, so it is forced to 1 below.
-				UpgradeCanvas.transform.GetChild(2).GetComponent<Image>().fillAmount = 0.325f * PlayerPrefs.GetInt(lastW + "damage");
+				UpgradeCanvas.transform.GetChild(2).GetComponent<Image>().fillAmount = 0.325f * PlayerPrefs.GetInt(currentWeaponName + "damage");
 				}else{
 						ButtonsWeapon[i].gameObject.transform.GetChild(1).gameObject.SetActive(false);
 						ButtonsWeapon[i].gameObject.transform.GetChild(0).gameObject.SetActive(true);
@@ -116,12 +116,12 @@ public class Customize : MonoBehaviour {
 		}
 		// Level 3 is the cap: the upgrade button hides and "MAX" shows, so WeaponUpgradeCost needs
 		// at least 3 entries.
-		if(PlayerPrefs.GetInt(lastW + "damage") == 3){
+		if(PlayerPrefs.GetInt(currentWeaponName + "damage") == 3){
 			UpgradeCanvas.transform.GetChild(3).gameObject.SetActive(false);
 			UpgradeCanvas.transform.GetChild(4).GetComponent<Text>().text = "MAX";
 			UpgradeCanvas.transform.GetChild(2).GetComponent<Image>().fillAmount = 1;
 			}else{
-				int price = ButtonsWeapon[PlayerPrefs.GetInt("currentweapon")].WeaponUpgradeCost[PlayerPrefs.GetInt(lastW + "damage")];
+				int price = ButtonsWeapon[PlayerPrefs.GetInt("currentweapon")].WeaponUpgradeCost[PlayerPrefs.GetInt(currentWeaponName + "damage")];
 				UpgradeCanvas.transform.GetChild(4).GetComponent<Text>().text = price.ToString();
 				UpgradeCanvas.transform.GetChild(3).gameObject.SetActive(true);
 			}

@@ -262,8 +262,8 @@ public class Enemy3D : MonoBehaviour
          {
                 player.TimerCam = 2;
                  player.Hand = true;
-                 GameObject explosio = Instantiate (explosion1, transform.position, Quaternion.identity);
-                 Destroy (explosio, 3.0F);
+                 GameObject ramExplosion = Instantiate (explosion1, transform.position, Quaternion.identity);
+                 Destroy (ramExplosion, 3.0F);
                  TakeDamage(15);
                 other.gameObject.GetComponent<Player3D>().TakeDamage(15);
          }

@@ -8,13 +8,13 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class LoadScreenManager : MonoBehaviour
 {
-    private static int loadingSceneIdex = 24;         //Сцена под загрузкой
+    private static int loadingSceneIndex = 24;        //Сцена под загрузкой
     /// <summary>
     /// -1 means no target; the loading scene then does nothing.
     /// </summary>
     public static int SceneToLoad = -1;               //Сена под загрузкой
     private Scene currentScene;
-    private AsyncOperation operarion;
+    private AsyncOperation operation;
     private LoadSceneMode loadSceneMode;              //Режим под загрузкой
     public ThreadPriority loadTheadPriority;          //Приоритет Сцены под загрузкой
     public Image progressBar;                         //Полоса загрузки
@@ -30,7 +30,7 @@ public class LoadScreenManager : MonoBehaviour
         // loadTheadPriority.
         Application.backgroundLoadingPriority = ThreadPriority.High;
         SceneToLoad = _level;                         //Номер текущей сцены в переходе 
-        SceneManager.LoadScene(loadingSceneIdex);     //Загружает Сцену состоящяю из Новой и Старой(загрузки), 
+        SceneManager.LoadScene(loadingSceneIndex);    //Загружает Сцену состоящяю из Новой и Старой(загрузки), 
     }
     private void Start()
     {
@@ -69,10 +69,10 @@ public class LoadScreenManager : MonoBehaviour
             yield return null;
 
             // Bar is updated only when the progress changes.
-            if (!Mathf.Approximately(operarion.progress, lastProgress))
+            if (!Mathf.Approximately(operation.progress, lastProgress))
             {
-                progressBar.fillAmount = operarion.progress;
-                lastProgress = operarion.progress;
+                progressBar.fillAmount = operation.progress;
+                lastProgress = operation.progress;
 
             }
         }
@@ -97,7 +97,7 @@ public class LoadScreenManager : MonoBehaviour
         {
             // Activation was held back in StartOperation; releasing it here swaps to the new scene
             // after the fade out.
-            operarion.allowSceneActivation = true;
+            operation.allowSceneActivation = true;
         }
     }
     private void FadeOut()
@@ -112,18 +112,18 @@ public class LoadScreenManager : MonoBehaviour
     private void StartOperation(int _level)                  //Запускает Операцию в виде загрузка новой сцены
     {
         Application.backgroundLoadingPriority = loadTheadPriority;
-        operarion = SceneManager.LoadSceneAsync(_level, loadSceneMode);
+        operation = SceneManager.LoadSceneAsync(_level, loadSceneMode);
         if (loadSceneMode == LoadSceneMode.Single)
         {
             // Keeps the loaded scene inactive until the fade out is done; progress then stops at
             // 0.9.
-            operarion.allowSceneActivation = false;
+            operation.allowSceneActivation = false;
         }
     }
     private bool DoneLoading()                                // В режиме Аддитивный возвратит true, если процесс завершен, в режиме Единственный, если сцена почти загружена
     {//(При allowSceneActivation = false progress доходит только до 0.9)
         // Additive mode waits for isDone; Single mode treats 0.9 as loaded, since progress never
         // passes it while activation is held.
-        return loadSceneMode == LoadSceneMode.Additive && operarion.isDone || loadSceneMode == LoadSceneMode.Single && operarion.progress >= .9f;
+        return loadSceneMode == LoadSceneMode.Additive && operation.isDone || loadSceneMode == LoadSceneMode.Single && operation.progress >= .9f;
     }
 }

@@ -156,7 +156,7 @@ public class MapController : MonoBehaviour
         }
     }
 
-    private void SetMissionTable(int _missionID, string _missionName, string _missionDecription, int _missionReward)
+    private void SetMissionTable(int _missionID, string _missionName, string _missionDescription, int _missionReward)
     {
         if (GameController.gameController.Rus)
         {
@@ -175,6 +175,6 @@ public class MapController : MonoBehaviour
         {
             MissionReward.text = "Reward: " + _missionReward;
         }
-        MissionDescription.text = _missionDecription;
+        MissionDescription.text = _missionDescription;
     }
 }

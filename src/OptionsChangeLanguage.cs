@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class OptionsChangeLanguage : MonoBehaviour {
 
 	public Text LanduageText;//текст отобраюажщии зыки 
-	private ChangeLanguage[] ch;//массив унаследованных текстов
+	private ChangeLanguage[] languageTexts;//массив унаследованных текстов
 	private OptionsChangeGraphics GraphicsObject;//подключение объекта!
 	private OptionsChangeInverse InverseObject;//подключение объекта!
 	private string Eng = "English";//название языка на английском
@@ -13,7 +13,7 @@ public class OptionsChangeLanguage : MonoBehaviour {
 	//в начале узнаем какой язык !!!
 	void Start(){
 		//обьекты с унаследованными текстами
-		ch = FindObjectsOfType(typeof(ChangeLanguage)) as ChangeLanguage[];
+		languageTexts = FindObjectsOfType(typeof(ChangeLanguage)) as ChangeLanguage[];
 		// These are found once at start, and Change calls both without a null check, so both must
 		// be in the scene.
 		GraphicsObject = FindObjectOfType(typeof(OptionsChangeGraphics)) as OptionsChangeGraphics;
@@ -45,9 +45,9 @@ public class OptionsChangeLanguage : MonoBehaviour {
 			PlayerPrefs.SetInt("language",1);//сохраняем для других сцен и в настройках 
 		}
 		//перебираем массив унаследованных текстов
-		for(int a=0;a<ch.Length;a++){
+		for(int a=0;a<languageTexts.Length;a++){
 			//вызываем обработчик событий
-			ch[a].Change();
+			languageTexts[a].Change();
 		}
 		//вызываем обработчик событий графики
 		GraphicsObject.SetGraphics();

@@ -59,18 +59,18 @@ public class Turret : MonoBehaviour {
 				Quaternion rZ = Quaternion.AngleAxis (Random.Range (-angle, angle), ShootSpawnTurret1.forward);
 				Quaternion rY = Quaternion.AngleAxis (Random.Range (-angle, angle), ShootSpawnTurret1.up);
 
-			GameObject Bullet13 = Instantiate (this.bullet, ShootSpawnTurret1.position, ShootSpawnTurret1.transform.rotation * rZ * rY);
-			GameObject Bullet134 = Instantiate (this.bullet, ShootSpawnTurret2.position, ShootSpawnTurret2.transform.rotation * rZ * rY);
+			GameObject bullet1 = Instantiate (this.bullet, ShootSpawnTurret1.position, ShootSpawnTurret1.transform.rotation * rZ * rY);
+			GameObject bullet2 = Instantiate (this.bullet, ShootSpawnTurret2.position, ShootSpawnTurret2.transform.rotation * rZ * rY);
 
 			// Bullet speed is always 15 plus Speed, so even Speed 0 moves the bullet.
-			Bullet13.GetComponent<bullet>().speed = 15 + Speed;
-			Bullet134.GetComponent<bullet>().speed = 15 + Speed;
+			bullet1.GetComponent<bullet>().speed = 15 + Speed;
+			bullet2.GetComponent<bullet>().speed = 15 + Speed;
 
-			Bullet13.GetComponent<bullet>().Damage = Damage;
-			Bullet134.GetComponent<bullet>().Damage = Damage;
+			bullet1.GetComponent<bullet>().Damage = Damage;
+			bullet2.GetComponent<bullet>().Damage = Damage;
 			// Bullets are removed after 2 seconds whether or not they hit anything.
-			Destroy(Bullet134,2);
-			Destroy(Bullet13,2);
+			Destroy(bullet2,2);
+			Destroy(bullet1,2);
 			TimerBetweenShoot = m_TimerBetweenShoot;
 			}
 

@@ -52,17 +52,17 @@ public class TurretEnemy : MonoBehaviour {
 				Quaternion rZ = Quaternion.AngleAxis (Random.Range (-angle, angle), ShootSpawnTurret1.forward);
 				Quaternion rY = Quaternion.AngleAxis (Random.Range (-angle, angle), ShootSpawnTurret1.up);
 
-			GameObject Bullet13 = Instantiate (this.bullet, ShootSpawnTurret1.position, ShootSpawnTurret1.transform.rotation * rZ * rY);
-            GameObject Bullet134 = Instantiate(this.bullet, ShootSpawnTurret2.position, ShootSpawnTurret2.transform.rotation * rZ * rY);
+			GameObject bullet1 = Instantiate (this.bullet, ShootSpawnTurret1.position, ShootSpawnTurret1.transform.rotation * rZ * rY);
+            GameObject bullet2 = Instantiate(this.bullet, ShootSpawnTurret2.position, ShootSpawnTurret2.transform.rotation * rZ * rY);
 
 			// Speed adds to a base of 15. Each bullet's Damage is set from this turret.
-			Bullet13.GetComponent<BulletEnemy>().speed = 15 + Speed;
-			Bullet134.GetComponent<BulletEnemy>().speed = 15 + Speed;
+			bullet1.GetComponent<BulletEnemy>().speed = 15 + Speed;
+			bullet2.GetComponent<BulletEnemy>().speed = 15 + Speed;
 
-			Bullet13.GetComponent<BulletEnemy>().Damage = Damage;
-			Bullet134.GetComponent<BulletEnemy>().Damage = Damage;
-			Destroy(Bullet134,2);
-			Destroy(Bullet13,2);
+			bullet1.GetComponent<BulletEnemy>().Damage = Damage;
+			bullet2.GetComponent<BulletEnemy>().Damage = Damage;
+			Destroy(bullet2,2);
+			Destroy(bullet1,2);
 			TimerBetweenShoot = m_TimerBetweenShoot;
 			}
 			

@@ -15,8 +15,8 @@ public class UiController : MonoBehaviour
  
     public float ContinueTimer = 30.0f;
 
-    private bool once = false;
-    private bool once1 = false;
+    private bool winShown = false;
+    private bool failAdShown = false;
     
     [SerializeField]
     public GameObject pauseCanvas;
@@ -135,9 +135,9 @@ public class UiController : MonoBehaviour
             Time.timeScale = 0;
             // The interstitial is shown only on the first failure in a scene, even after a
             // continue.
-            if (!once1)
+            if (!failAdShown)
             {
-                once1 = true;
+                failAdShown = true;
                 GetComponent<ADS>().ShowInterstitial();
                 
             }
@@ -155,9 +155,9 @@ public class UiController : MonoBehaviour
         Time.timeScale = 0;
 
         // The win screen and its ad run only once. Later calls just keep time stopped.
-        if (!once)
+        if (!winShown)
         {
-            once = true;
+            winShown = true;
             GetComponent<ADS>().ShowInterstitial();
             WinCanvas.SetActive(true);
             Time.timeScale = 0;

@@ -6,7 +6,7 @@ public class indicator : MonoBehaviour {
 	Transform player;
 	public GameObject Indicator;
 	public GameObject ind;
-	bool enabled = true;
+	bool markerShown = true;
 
 	void Start () {
 		player = GameObject.FindGameObjectWithTag("Player").transform;
@@ -22,7 +22,7 @@ public class indicator : MonoBehaviour {
 		// resumes.
 		if (Time.timeScale == 0)
 		{
-			enabled = false;
+			markerShown = false;
 			ind.SetActive(false);
 		}
 	}
@@ -35,7 +35,7 @@ public class indicator : MonoBehaviour {
 				OnBecameVisible();
 			else
 				OnBecameInvisible();
-			if (enabled)
+			if (markerShown)
 			{
 				ind.transform.position = Camera.main.WorldToScreenPoint(transform.position);
 				// Displays distance times 100, e.g. 25 units shows "2500".
@@ -48,14 +48,14 @@ public class indicator : MonoBehaviour {
 	void OnBecameVisible()
 	{
 
-		enabled = true;
+		markerShown = true;
 		ind.SetActive(true);
 	}
 	void OnBecameInvisible()
 	{
 
 
-		enabled = false;
+		markerShown = false;
 		try
 		{
 			ind.SetActive(false);
