@@ -86,13 +86,13 @@ public class Customize : MonoBehaviour {
 	}
 	
 	//переключения холста во внутриигровом меню
-	public void ChangeCanvas(int choise){
-		SetPressedButton (choise);
+	public void ChangeCanvas(int choice){
+		SetPressedButton (choice);
 		RefreshInterFace ();
 		for (int i = 0;i < canvases.Length;i++){
 			canvases[i].SetActive(false);
 			
-			if (i == choise){
+			if (i == choice){
 				canvases[i].SetActive (true);
 			}
 		}

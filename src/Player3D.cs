@@ -395,12 +395,12 @@ public class Player3D : MonoBehaviour
 	/// <summary>
 	/// A slider value of 50 gives MaxSpeed 10; a value of 0 stops the burn and mutes the engine.
 	/// </summary>
-	public void ChangeSpeed(Slider m_speed) // назначение скорости управлетя
+	public void ChangeSpeed(Slider speedSlider) // назначение скорости управлетя
 	{
-		MaxSpeed = m_speed.value / 5;
+		MaxSpeed = speedSlider.value / 5;
 		isBurn = true;
 
-		if (m_speed.value == 0)
+		if (speedSlider.value == 0)
 		{
 			isBurn = false;
 			Audio.volume = 0;

@@ -11,7 +11,7 @@ public class SkinPLayerController : MonoBehaviour {
 	public Texture2D[] skins;
 	public int[] prices;
 
-	private int num;
+	private int skinIndex;
 
 
 
@@ -24,7 +24,7 @@ public class SkinPLayerController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		num = PlayerPrefs.GetInt("currentskin");
+		skinIndex = PlayerPrefs.GetInt("currentskin");
 		Paint();
 	}
 
@@ -42,28 +42,28 @@ public class SkinPLayerController : MonoBehaviour {
 			else
 				imageContainer.transform.GetChild(i).transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = "USE";
 		}
-		player.GetComponent<MeshRenderer>().material.SetTexture("_MainTex",skins[num]);
+		player.GetComponent<MeshRenderer>().material.SetTexture("_MainTex",skins[skinIndex]);
 
 	}
 
 	public void BuySkin(GameObject button)
 	{
 		// Any button name that is not an integer throws a FormatException.
-		num = int.Parse (button.name);
-		if (PlayerPrefs.GetInt(num.ToString ()) == 0)
+		skinIndex = int.Parse (button.name);
+		if (PlayerPrefs.GetInt(skinIndex.ToString ()) == 0)
 		{
-			if (PlayerPrefs.GetInt("TotalMoney") >= prices [num]) 
+			if (PlayerPrefs.GetInt("TotalMoney") >= prices [skinIndex]) 
 			{
-				PlayerPrefs.SetInt ("TotalMoney", PlayerPrefs.GetInt ("TotalMoney") - prices [num]);
-				PlayerPrefs.SetInt (num.ToString (), 1);
-				PlayerPrefs.SetInt ("currentskin", num);
+				PlayerPrefs.SetInt ("TotalMoney", PlayerPrefs.GetInt ("TotalMoney") - prices [skinIndex]);
+				PlayerPrefs.SetInt (skinIndex.ToString (), 1);
+				PlayerPrefs.SetInt ("currentskin", skinIndex);
 			}
 		}
-		else PlayerPrefs.SetInt("currentskin", num);
+		else PlayerPrefs.SetInt("currentskin", skinIndex);
 		money.GetComponent<Text>().text = PlayerPrefs.GetInt ("TotalMoney").ToString ();
 		// The texture is applied even when the purchase was refused for lack of money, though
 		// currentskin does not change.
-		player.GetComponent<MeshRenderer>().material.SetTexture("_MainTex",skins[num]);
+		player.GetComponent<MeshRenderer>().material.SetTexture("_MainTex",skins[skinIndex]);
 		Paint();
 	}
 

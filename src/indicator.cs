@@ -28,8 +28,8 @@ public class indicator : MonoBehaviour {
 	}
 	void FixedUpdate () {
 		// Truncated to whole units; 20 or less hides the marker.
-		int x = (int)Vector3.Distance(transform.position, player.transform.position);
-		if (x>20)
+		int distance = (int)Vector3.Distance(transform.position, player.transform.position);
+		if (distance>20)
 		 {
 			if (GetComponent<Renderer>().isVisible)
 				OnBecameVisible();
@@ -39,7 +39,7 @@ public class indicator : MonoBehaviour {
 			{
 				ind.transform.position = Camera.main.WorldToScreenPoint(transform.position);
 				// Displays distance times 100, e.g. 25 units shows "2500".
-				ind.transform.GetChild(0).GetComponent<Text>().text = (x * 100).ToString();
+				ind.transform.GetChild(0).GetComponent<Text>().text = (distance * 100).ToString();
 			}
 		}
 		else OnBecameInvisible();
